@@ -51,6 +51,9 @@ public static class Program
         Hit(shots[2], shots[3]);
         Hit(shots[3], shots[2]);
         Engine.Step(1f);
+        Lava lava = new GameObject("lava").AddComponent<Lava>();
+        lava.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = red });
+        Console.WriteLine($"lava notes a player: {lava.inLava}");
         Console.WriteLine($"sounds: launch {mm.Fireball.isPlaying}, blast {mm.FireballExp.isPlaying}; fireballs left: {Engine.scene.Count(o => o.name == "fireball")}");
         foreach (GameObject player in new[] { red, blue })
             Console.WriteLine($"{player.name} hit: health {player.GetComponent<Health>().health}, push {player.GetComponent<Rigidbody>().explosionForce}");

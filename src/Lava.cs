@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Filters contacts to Player-tagged objects, but applies no effect yet.
+/// Notes a Player-tagged object that touches it (target, inLava) until it leaves.
 /// </summary>
 public class Lava : MonoBehaviour
 {
@@ -11,6 +11,8 @@ public class Lava : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
+            target = col;
+            inLava = true;
         }
     }
 
@@ -18,6 +20,7 @@ public class Lava : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
+            inLava = false;
         }
     }
 }

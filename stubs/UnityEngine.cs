@@ -151,8 +151,7 @@ public static class Engine
     static float time;
     static List<(float when, Action action)> due = new();
 
-    // One frame: the clock moves on, then what is due runs: Start on new components, coroutines
-    // whose wait is over, and the removal of destroyed objects.
+    // One frame: the clock moves on, then what is due runs (Start, coroutines, removals).
     public static void Step(float seconds)
     {
         time += seconds;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Program;
 
-// Engine state is static: one class, with the main camera made before the first Step.
+// Engine state is static: one class, the camera made before any Step.
 public class Tests
 {
     static readonly MainManager mm;
@@ -49,5 +49,19 @@ public class Tests
         Assert.Equal((90, 1097f), (local.GetComponent<Health>().health, local.GetComponent<Rigidbody>().explosionForce));
         Engine.Step(0.9f);
         Assert.DoesNotContain(shot, Engine.scene);
+    }
+
+    [Fact]
+    public void LavaNotesOnlyAPlayerUntilItLeaves()
+    {
+        GameObject lava = new GameObject("lava");
+        Lava notes = lava.AddComponent<Lava>();
+        Collision player = new Collision { gameObject = Player("player", false) };
+        lava.SendMessage("OnCollisionEnter", new Collision { gameObject = lava });
+        Assert.False(notes.inLava);
+        lava.SendMessage("OnCollisionEnter", player);
+        Assert.True(notes.inLava && notes.target == player);
+        lava.SendMessage("OnCollisionExit", player);
+        Assert.False(notes.inLava);
     }
 }
