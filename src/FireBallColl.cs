@@ -51,8 +51,7 @@ public class FireBallColl : MonoBehaviour
         {
             if (!born)
                 return;
-            ParticleSystem dd = GetComponent<ParticleSystem>();
-            ParticleSystem.CollisionModule collision = dd.collision;
+            ParticleSystem.CollisionModule collision = GetComponent<ParticleSystem>().collision;
             int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(GetComponent<ParticleSystem>(), other, collisionEvents);
             GetComponentInParent<Rigidbody>().velocity = Vector3.zero;
 
@@ -91,8 +90,7 @@ public class FireBallColl : MonoBehaviour
             if (!born && other == Dispatch)
                 return;
             Target = other;
-            ParticleSystem dd = GetComponent<ParticleSystem>();
-            ParticleSystem.CollisionModule collision = dd.collision;
+            ParticleSystem.CollisionModule collision = GetComponent<ParticleSystem>().collision;
             int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(GetComponent<ParticleSystem>(), other, collisionEvents);
             if (Target.GetComponent<Health>())
             {
