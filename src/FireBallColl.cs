@@ -52,7 +52,7 @@ public class FireBallColl : MonoBehaviour
             if (!born)
                 return;
             ParticleSystem.CollisionModule collision = GetComponent<ParticleSystem>().collision;
-            int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(GetComponent<ParticleSystem>(), other, collisionEvents);
+            GetComponent<ParticleSystem>().GetCollisionEvents(other, collisionEvents);
             GetComponentInParent<Rigidbody>().velocity = Vector3.zero;
 
 
@@ -91,7 +91,7 @@ public class FireBallColl : MonoBehaviour
                 return;
             Target = other;
             ParticleSystem.CollisionModule collision = GetComponent<ParticleSystem>().collision;
-            int numCollisionEvents = ParticlePhysicsExtensions.GetCollisionEvents(GetComponent<ParticleSystem>(), other, collisionEvents);
+            GetComponent<ParticleSystem>().GetCollisionEvents(other, collisionEvents);
             if (Target.GetComponent<Health>())
             {
                 Target.GetComponent<Health>().Damage(10, Dispatch);
