@@ -59,7 +59,7 @@ public class FireBallColl : MonoBehaviour
             ParticleSystem[] ps = transform.parent.GetComponentsInChildren<ParticleSystem>();
             foreach (ParticleSystem p in ps)
             {
-                if (p.gameObject.name == ("explosion"))
+                if (p.gameObject.name == "explosion")
                 {
                     // The isPlaying check keeps the explosion from restarting and the destroy from
                     // being scheduled again.
@@ -104,7 +104,7 @@ public class FireBallColl : MonoBehaviour
             ParticleSystem[] ps = transform.parent.GetComponentsInChildren<ParticleSystem>();
             foreach (ParticleSystem p in ps)
             {
-                if (p.gameObject.name == ("explosion"))
+                if (p.gameObject.name == "explosion")
                 {
                     if(!p.isPlaying)
                     {
